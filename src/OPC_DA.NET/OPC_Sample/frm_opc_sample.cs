@@ -98,6 +98,7 @@ namespace OPC_Conector_Sample
                 OPC_DA.OPCItemList tmp = new OPC_DA.OPCItemList();
                 // add a exist item , to the list
                 tmp.Add(new OPC_DA.OPCItem("Merker0"));
+                tmp.Add(new OPC_DA.OPCItem("M1.SpiralMixer_SpeedVal"));
                 MY_OPC_DA.Add_ItemRange(tmp);
                 DateTime Date = DateTime.Now;
                 for (int i = 0; i < tmp.Count; i++)
