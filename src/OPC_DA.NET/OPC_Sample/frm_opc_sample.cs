@@ -25,11 +25,11 @@ namespace OPC_Conector_Sample
         {
             try
             {
-                string[] item = OPC_DA_API.OPC_DA.GetDAServers("localhost");
-                foreach (var i in item)
+                string[] servers = OPC_DA_API.OPC_DA.GetDAServers("localhost");
+                foreach (var server in servers)
                 {
-                    com_DA_server_list.Items.Add(i);
-                    com_DA_server_list.Text = i;
+                    com_DA_server_list.Items.Add(server);
+                    com_DA_server_list.Text = server;
                 }
             }
             catch (Exception ex)
@@ -263,11 +263,11 @@ namespace OPC_Conector_Sample
         {
             try
             {
-                string[] item = OPC_AE_API.OPC_AE.ServerEnum.GetLocalAeServers();
-                foreach (var i in item)
+                string[] servers = OPC_AE_API.OPC_AE.ServerEnum.GetLocalAeServers();
+                foreach (var server in servers)
                 {
-                    com_AE_server_list.Items.Add(i);
-                    com_AE_server_list.Text = i;
+                    com_AE_server_list.Items.Add(server);
+                    com_AE_server_list.Text = server;
                 }
             }
             catch (Exception ex)
