@@ -192,7 +192,6 @@ namespace OPC_Conector_Sample
                 MY_OPC_DA.Write(items, values);
                 for (int i = 0; i < items.Count; i++)
                 {
-                    DateTime date = DateTime.FromFileTime(items[i].Timestamp);
                     if (items[i].Error == 0)
                     {
                         DateTime Date = DateTime.Now;
