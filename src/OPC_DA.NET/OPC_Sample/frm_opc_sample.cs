@@ -283,9 +283,7 @@ namespace OPC_Conector_Sample
                 MY_OPC_AE.Connect(com_AE_server_list.Text);
                 DateTime Date = DateTime.Now;
                 li_AE_result.Items.Add(Date + " Connect to " + com_AE_server_list.Text);
-                OPC_AE_API.OPC_AE.ServerShutdownEventHandler OPC_AE_shutdown_request = null;
-                OPC_AE_shutdown_request = new OPC_AE_API.OPC_AE.ServerShutdownEventHandler(EV_ShutDownRequest);
-                MY_OPC_AE.ServerShutdown += OPC_AE_shutdown_request;
+                MY_OPC_AE.ServerShutdown += EV_ShutDownRequest;
             }
             catch (Exception ex)
             {
@@ -335,17 +333,13 @@ namespace OPC_Conector_Sample
         {
             try
             {
-                OPC_AE_API.OPC_AE.SubscriptionFilters filter = null;
                 OPC_AE_API.OPC_AE.SubscriptionState state = new OPC_AE_API.OPC_AE.SubscriptionState();
-                OPC_AE_API.OPC_AE.Subscription Subs = null;
-                OPC_AE_API.OPC_AE.EventChangedEventHandler _callback = null;
                 state.BufferTime = 100;
-                filter = new OPC_AE_API.OPC_AE.SubscriptionFilters();
+                OPC_AE_API.OPC_AE.SubscriptionFilters filter = new OPC_AE_API.OPC_AE.SubscriptionFilters();
                 state.Active = false;
-                Subs = MY_OPC_AE.CreateSubscription(state, 0);
+                OPC_AE_API.OPC_AE.Subscription Subs = MY_OPC_AE.CreateSubscription(state, 0);
                 state.Active = true; 
-                _callback = new OPC_AE_API.OPC_AE.EventChangedEventHandler(EV_AE_Changed);
-                Subs.EventChanged += _callback;
+                Subs.EventChanged += EV_AE_Changed;
                 DateTime Date = DateTime.Now;
                 li_AE_result.Items.Add(Date + " OPC Alarme Events Subscription to OPC Server ");
             }
